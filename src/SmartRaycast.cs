@@ -1,0 +1,194 @@
+using UnityEngine;
+
+/// <summary>
+/// Feels ahead of a traffic van with rays each physics step and halts its spline movement and wheel
+/// spin while any front ray hits something on raycastLayers.
+/// </summary>
+public class SmartRaycast : MonoBehaviour
+{
+    private bool raycasting;
+    public LayerMask raycastLayers;
+
+    public int wideRayDistance = 20;
+    public int tightRayDistance = 20;
+    public int longRayDistance = 20;
+    public int sideRayDistance = 4;
+
+    public bool sideTurn1;
+    public bool sideTurn;
+    public ExampleClass5 TrafficVan;
+    public float Speed;
+
+    public GameObject[] Wheels;
+
+    void Start()
+    {
+    }
+
+    [System.Serializable]
+    public class ExampleClass5
+    {
+        public SWS.splineMove moveRef;
+    }
+
+    /// <summary>
+    /// Rays run in FixedUpdate so the raycasting flag follows physics positions; Update then reads
+    /// the latest flag each frame.
+    /// </summary>
+    void FixedUpdate()
+    {
+        FixedRaycasts();
+    }
+
+    void Update()
+    {
+        if (Time.timeScale != 0 && raycasting == false)
+        {
+            // Wheel spin is per frame, not scaled by deltaTime, so Speed is degrees per rendered
+            // frame and spin rate follows frame rate.
+            foreach (var Wheel in Wheels)
+            {
+                Wheel.transform.Rotate(Vector3.right * Speed);
+            }
+        }
+        else if ((raycasting || Time.timeScale == 0))
+        {
+            foreach (var Wheel in Wheels)
+            {
+                // Rotating by zero leaves the wheels where they are; stopping depends on skipping
+                // the spin branch above.
+                Wheel.transform.Rotate(Vector3.right * 0);
+            }
+        }
+
+        if ((raycasting))
+        {
+            // Pause and Resume are called every frame, not only when the flag changes.
+            TrafficVan.moveRef.Pause(0);
+        }
+        else if (!(raycasting))
+        {
+            TrafficVan.moveRef.Resume();
+        }
+        // sideTurn1 is set by the -90 degree side ray, so an object on that side nudges the van
+        // one unit per second along its local left.
+        if (((sideTurn1)))
+        {
+            transform.Translate(Vector3.left * Time.deltaTime);
+        }
+    }
+
+    void FixedRaycasts()
+    {
+        bool leftTightRayHit = false;
+        bool rightWideRayHit = false;
+        bool rightTightRayHit = false;
+
+        bool doNotLeftRayHit = false;
+        bool doNotRightRayHit = false;
+        // Forward in world space; each probe is this vector turned about the van's up axis by a
+        // fixed angle.
+        Vector3 fwd = transform.TransformDirection(new Vector3(0, 0, 1));
+        RaycastHit hit;
+
+        float wheelAngle = 0f;
+
+        float wheelAngle2 = 0f;
+        float wheelAngle3 = 0f;
+        float wheelAngle5 = 0f;
+        float wheelAngle6 = 0f;
+        float wheelAngle7 = 0f;
+
+        Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd * tightRayDistance, Color.white);
+        Debug.DrawRay(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd * tightRayDistance, Color.white);
+        Debug.DrawRay(transform.position, Quaternion.AngleAxis(0, this.transform.up) * fwd * longRayDistance, Color.white);
+        Debug.DrawRay(transform.position, Quaternion.AngleAxis(90, this.transform.up) * fwd * sideRayDistance, Color.white);
+        Debug.DrawRay(transform.position, Quaternion.AngleAxis(-90, this.transform.up) * fwd * sideRayDistance, Color.white);
+
+        //WideRay Check
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-25, this.transform.up) * fwd, out hit, wideRayDistance, raycastLayers))
+        {
+            Debug.DrawRay(transform.position, Quaternion.AngleAxis(-25, this.transform.up) * fwd * wideRayDistance, Color.red);
+            // Closer hits give larger values: at wideRayDistance 20, a hit at 5 gives Lerp(0.5, 0,
+            // 0.25) = 0.375, and a hit at 20 gives 0.
+            wheelAngle7 = Mathf.Lerp(0.5f, 0, (hit.distance / wideRayDistance));
+            rightWideRayHit = true;
+        }
+        else
+        {
+            wheelAngle7 = 0f;
+            rightWideRayHit = false;
+        }
+        //TightRay Right Check
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
+        {
+            Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd * tightRayDistance, Color.red);
+            // The +7 degree ray sets leftTightRayHit even though its comment calls it the right
+            // ray; the names are crossed with the -7 ray below.
+            wheelAngle3 = Mathf.Lerp(-1f, 0, (hit.distance / tightRayDistance));
+            leftTightRayHit = true;
+        }
+        else
+        {
+            wheelAngle3 = 0f;
+            leftTightRayHit = false;
+        }
+        //TightRay Left Check
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
+        {
+            Debug.DrawRay(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd * tightRayDistance, Color.red);
+            wheelAngle2 = Mathf.Lerp(1f, 0, (hit.distance / tightRayDistance));
+            rightTightRayHit = true;
+        }
+        else
+        {
+            wheelAngle2 = 0f;
+            rightTightRayHit = false;
+        }
+        //SideRay Check
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(90, this.transform.up) * fwd, out hit, sideRayDistance, raycastLayers))
+        {
+            Debug.DrawRay(transform.position, Quaternion.AngleAxis(90, this.transform.up) * fwd * sideRayDistance, Color.red);
+            // Side hits set only sideTurn and sideTurn1 and never raycasting, so a van keeps
+            // moving with something beside it.
+            wheelAngle5 = Mathf.Lerp(-0.5f, 0, (hit.distance / sideRayDistance));
+            sideTurn = true;
+
+        }
+        else
+        {
+            wheelAngle5 = 0f;
+            sideTurn = false;
+        }
+        //SideRay Check 2
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-90, this.transform.up) * fwd, out hit, sideRayDistance, raycastLayers))
+        {
+            Debug.DrawRay(transform.position, Quaternion.AngleAxis(-90, this.transform.up) * fwd * sideRayDistance, Color.red);
+            wheelAngle6 = Mathf.Lerp(0.5f, 0, (hit.distance / sideRayDistance));
+            sideTurn1 = true;
+        }
+        else
+        {
+            wheelAngle6 = 0f;
+            sideTurn1 = false;
+        }
+
+        // The straight-ahead ray only recolours its debug line; a hit here does not stop the van.
+        if (Physics.Raycast(transform.position, Quaternion.AngleAxis(0, this.transform.up) * fwd, out hit, longRayDistance, raycastLayers))
+        {
+            Debug.DrawRay(transform.position, Quaternion.AngleAxis(0, this.transform.up) * fwd * longRayDistance, Color.red);
+        }
+
+
+        // doNotLeftRayHit and doNotRightRayHit are always false here, so only the wide and two
+        // tight rays can stop the van.
+        if (rightTightRayHit || rightWideRayHit || leftTightRayHit || doNotLeftRayHit || doNotRightRayHit)
+        {
+            raycasting = true;
+        }
+        else
+        {
+            raycasting = false;
+        }
+    }
+}
