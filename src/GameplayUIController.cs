@@ -63,11 +63,11 @@ public class GameplayUIController : MonoBehaviour
 		UIEventListener.Get(Replay_LevelUP).onClick +=  this.MyClick;
 		UIEventListener.Get(Home_LevelUP).onClick +=  this.MyClick;
 		
-		// Any nonzero "DontRepeate" resets progress to one unlocked level and clears the flag, so
-		// this runs once per time the flag is set.
-		if(PlayerPrefs.GetInt("DontRepeate")!=0)
+		// Runs once: on the first start "DontRepeate" is 0, so progress starts at one unlocked
+		// level and the flag is set.
+		if(PlayerPrefs.GetInt("DontRepeate")==0)
 		{
-           PlayerPrefs.SetInt("DontRepeate", 0);
+           PlayerPrefs.SetInt("DontRepeate", 1);
 		   PlayerPrefs.SetInt("LeveltoUnlock", 1);
 		}
 

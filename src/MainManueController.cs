@@ -19,6 +19,8 @@ public class MainManueController : MonoBehaviour
 	public GameObject ExitWindow;
 	public GameObject ExitButton;
     public GameObject Mode_SlectionPanel;
+    public GameObject CareerModeButton;
+    public GameObject FreeModeButton;
     public UILabel TotalCashLabel;
     // Use this for initialization
     void Start()
@@ -29,6 +31,8 @@ public class MainManueController : MonoBehaviour
         UIEventListener.Get(ExitButton).onClick += this.Myclick;
         UIEventListener.Get(NoBUtton).onClick += this.Myclick;
         UIEventListener.Get(YesButton).onClick += this.Myclick;
+        UIEventListener.Get(CareerModeButton).onClick += this.Myclick;
+        UIEventListener.Get(FreeModeButton).onClick += this.Myclick;
     }//Start
 
     /// <summary>
@@ -43,6 +47,17 @@ public class MainManueController : MonoBehaviour
 
 
             AdsScript.Instance._ADInterstitialShow();
+        }
+        else if (btn.gameObject.name == CareerModeButton.name)
+        {
+            PlayerPrefs.SetInt("MOdeSlection", 1);
+            Mode_SlectionPanel.SetActive(false);
+            LevelSelectionPanel.SetActive(true);
+        }
+        else if (btn.gameObject.name == FreeModeButton.name)
+        {
+            PlayerPrefs.SetInt("MOdeSlection", 0);
+            Application.LoadLevel(1);
         }
         else if (btn.gameObject.name == MoreGamesButton.name)
         {

@@ -232,11 +232,10 @@ public GameObject L1Button;
 		// run no button is shown, no lock is hidden and no Level_N flag is written here.
 		levelID = PlayerPrefs.GetInt ("LeveltoUnlock");
 		
-		// Values above 9 are clamped to 9, so case 10 can never run: Lock10 is never hidden and
-		// "Level_10" is never written from here, even for a saved value of 10 or more.
-		if(levelID >9)
+		// Values above 10 are clamped to 10, so all levels show once 10 is reached.
+		if(levelID >10)
 		{
-			levelID = 9 ;
+			levelID = 10 ;
 		}
 		
 		

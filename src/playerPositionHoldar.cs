@@ -148,10 +148,9 @@ public class playerPositionHoldar : MonoBehaviour {
 				LevelScontent[i].SetActive(false);	
 			}
 			
-			// The int Random.Range excludes its max, so with Length-1 as the max the last position
-			// is never chosen. With a single position this returns 0, and with an empty array it
-			// reads PlayerPositions[-1].
-			int spawnIndex = Random.Range(0,PlayerPositions.Length-1);
+			// The int Random.Range excludes its max, so any position may be chosen. With an empty
+			// array it throws.
+			int spawnIndex = Random.Range(0,PlayerPositions.Length);
 			Player.transform.position= PlayerPositions[spawnIndex].position;
 			Player.transform.eulerAngles=PlayerPositions[spawnIndex].eulerAngles;
 			
@@ -311,7 +310,7 @@ public class playerPositionHoldar : MonoBehaviour {
 		{	
 			onceplease=true;
 			
-			int spawnIndex = Random.Range(0,PlayerPositions.Length-1);
+			int spawnIndex = Random.Range(0,PlayerPositions.Length);
 			Player.transform.position= PlayerPositions[spawnIndex].position;
 			Player.transform.eulerAngles=PlayerPositions[spawnIndex].eulerAngles;
 					

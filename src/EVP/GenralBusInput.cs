@@ -135,6 +135,7 @@ public class GenralBusInput : MonoBehaviour {
 
 	private void Update ()
 	{
+		atstop = _BusStopAction.OnStop;
 
 		// Stop siran sound on pause
 		if (_RigidBodyPause.pause && !atstop) {
