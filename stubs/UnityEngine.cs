@@ -357,12 +357,12 @@ namespace UnityEngine
 	{
 		public static void LoadLevel (int index)
 		{
-			EngineHost.Request (index);
+			EngineHost.Request (index, 1);
 		}
 
 		public static AsyncOperation LoadLevelAsync (int index)
 		{
-			return EngineHost.Request (index);
+			return EngineHost.Request (index, 2);
 		}
 
 		public static void OpenURL (string url)
@@ -452,7 +452,7 @@ namespace UnityEngine
 		static readonly List<Wait> waits = new List<Wait> ();
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation> ();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
-		static int sceneToLoad = -1;
+		static int sceneToLoad = -1, frameEndsToLoad;
 		static float time;
 
 		class Wait
@@ -501,7 +501,7 @@ namespace UnityEngine
 					else
 						wait.owner.Call (wait.method, null);
 				}
-			if (sceneToLoad >= 0)
+			if (sceneToLoad >= 0 && --frameEndsToLoad == 0)
 				Load ();
 		}
 
@@ -566,11 +566,13 @@ namespace UnityEngine
 			pair.other.gameObject.SendMessage (message, pair.trigger, SendMessageOptions.DontRequireReceiver);
 		}
 
-		// The scene is loaded by the time it is asked for; it takes the current one's place at the
-		// end of the frame, so the operation waits at 0.9, as Unity's does before activation.
-		internal static AsyncOperation Request (int index)
+		// The scene takes the current one's place at the end of the frame (LoadLevel) or of the next
+		// one (LoadLevelAsync); it is loaded by the time it is asked for, so until then the operation
+		// waits at 0.9, as Unity's does before activation.
+		internal static AsyncOperation Request (int index, int frameEnds)
 		{
 			sceneToLoad = index;
+			frameEndsToLoad = frameEnds;
 			AsyncOperation load = new AsyncOperation { progress = 0.9f };
 			loads.Add (load);
 			return load;

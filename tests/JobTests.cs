@@ -55,7 +55,7 @@ public class JobTests
 		Assert.False (Shown ("LevelSelecPanel"));
 		Do ("click PlayButton", "click CareerModeButton", "click DriveButton");
 		Assert.True (Shown ("Loading_panel"));
-		Do ("wait 0.02");
+		Do ("wait 0.04");
 		Assert.NotNull (Find ("Bus"));
 	}
 
@@ -67,6 +67,8 @@ public class JobTests
 		UISlider bar = Get<UISlider> ("LoadingBar");
 		Do ("wait 0.02");
 		Assert.Equal (0.9f, bar.value);
+		Do ("wait 0.02");
+		Assert.NotNull (Find ("Bus"));
 	}
 
 	[Fact]
@@ -210,22 +212,22 @@ public class JobTests
 		Assert.True (music.isPlaying);
 		Assert.False (Shown ("PausePanel"));
 		GameObject bus = Find ("Bus");
-		Do ("click PauseButton", "click PauseReplayButton", "wait 0.02");
+		Do ("click PauseButton", "click PauseReplayButton", "wait 0.06");
 		Assert.NotSame (bus, Find ("Bus"));
-		Do ("wait 0.02", "click PauseButton", "click PauseHomeButton", "wait 0.02");
+		Do ("click PauseButton", "click PauseHomeButton", "wait 0.02");
 		Assert.NotNull (Find ("MainMenuePanel"));
 		Assert.Equal (1, Pref ("MainMenuePanleActive"));
 
 		Level (1);
 		bus = Find ("Bus");
-		Do ("send UIController LevelFailPanelActive", "click RetryButton", "wait 0.04");
+		Do ("send UIController LevelFailPanelActive", "click RetryButton", "wait 0.06");
 		Assert.NotSame (bus, Find ("Bus"));
 		Do ("send UIController LevelFailPanelActive", "click LevelFailHomeButton", "wait 0.02");
 		Assert.NotNull (Find ("MainMenuePanel"));
 
 		Level (1);
 		bus = Find ("Bus");
-		Do ("send UIController LevelUPPanelActive", "click LevelUpReplayButton", "wait 0.04");
+		Do ("send UIController LevelUPPanelActive", "click LevelUpReplayButton", "wait 0.06");
 		Assert.NotSame (bus, Find ("Bus"));
 		Do ("send UIController LevelUPPanelActive", "click NextLevelButton");
 		Assert.Equal (2, Pref ("LeveltoUnlock"));
