@@ -70,11 +70,11 @@ public class SmartRaycast : MonoBehaviour
         {
             TrafficVan.moveRef.Resume();
         }
-        // sideTurn1 is set by the -90 degree side ray, so an object on that side nudges the van
-        // one unit per second along its local left.
+        // sideTurn1 is set by the -90 degree (left) side ray, so an object on that side nudges the
+        // van one unit per second along its local right, away from it.
         if (((sideTurn1)))
         {
-            transform.Translate(Vector3.left * Time.deltaTime);
+            transform.Translate(Vector3.right * Time.deltaTime);
         }
     }
 
@@ -86,6 +86,7 @@ public class SmartRaycast : MonoBehaviour
 
         bool doNotLeftRayHit = false;
         bool doNotRightRayHit = false;
+        bool longRayHit = false;
         // Forward in world space; each probe is this vector turned about the van's up axis by a
         // fixed angle.
         Vector3 fwd = transform.TransformDirection(new Vector3(0, 0, 1));
@@ -173,16 +174,17 @@ public class SmartRaycast : MonoBehaviour
             sideTurn1 = false;
         }
 
-        // The straight-ahead ray only recolours its debug line; a hit here does not stop the van.
+        // The straight-ahead ray catches what lies between the tight rays.
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(0, this.transform.up) * fwd, out hit, longRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(0, this.transform.up) * fwd * longRayDistance, Color.red);
+            longRayHit = true;
         }
 
 
-        // doNotLeftRayHit and doNotRightRayHit are always false here, so only the wide and two
-        // tight rays can stop the van.
-        if (rightTightRayHit || rightWideRayHit || leftTightRayHit || doNotLeftRayHit || doNotRightRayHit)
+        // doNotLeftRayHit and doNotRightRayHit are always false here, so the wide, two tight and
+        // long rays stop the van.
+        if (rightTightRayHit || rightWideRayHit || leftTightRayHit || longRayHit || doNotLeftRayHit || doNotRightRayHit)
         {
             raycasting = true;
         }

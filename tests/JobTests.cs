@@ -114,6 +114,9 @@ public class JobTests
 		Assert.False (Shown ("SironSound"));
 		Assert.Equal (1, input.BackwardValue);
 		Assert.True (Shown ("RevesrSound"));
+		Do ("drag GearSlider 80", "wait 0.04");
+		Assert.Equal (0, input.BackwardValue);
+		Assert.False (Shown ("RevesrSound"));
 		string arrival = Printed ("move Bus 0 0 0", "wait 0.5");
 		Assert.Equal (2, arrival.Split ("plays StopClip").Length);
 		Do ("click CameraButton");

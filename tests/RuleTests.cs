@@ -66,7 +66,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ReverseGearKeepsTheForwardRampAndTheMiddleDoesNeither ()
+	public void ReverseGearClearsTheForwardRampAndTheMiddleDoesNeither ()
 	{
 		Level (1);
 		GenralBusInput drive = Get<GenralBusInput> ("BusInput");
@@ -77,9 +77,9 @@ public class RuleTests
 		Assert.Equal (0, input.BackwardValue);
 		Do ("drag GearSlider -10", "wait 0.1");
 		Assert.Equal (1, input.BackwardValue);
+		Assert.Equal (0, input.ForwardValue);
 		Do ("release RacePaddle", "wait 0.04");
 		Assert.Equal (0, input.BackwardValue);
-		Assert.Equal (ramp, drive.ForwardAxisValue);
 	}
 
 	[Fact]
@@ -123,7 +123,7 @@ public class RuleTests
 		Do ("move Bus 103 0 0", "wait 0.5");
 		Assert.Equal (100, Find ("TrafficVan").transform.position.x);
 		Do ("move Bus 97 0 0", "wait 0.5");
-		Assert.InRange (Find ("TrafficVan").transform.position.x, 98.9f, 99.6f);
+		Assert.InRange (Find ("TrafficVan").transform.position.x, 100.4f, 101.1f);
 		Assert.False (Get<SWS.splineMove> ("TrafficVan").paused);
 	}
 

@@ -172,6 +172,8 @@ public class GenralBusInput : MonoBehaviour {
 
 		// Gear Mode
 		if (_GearMode.value > 0.5) {
+			// Forward gear clears reverse.
+			_VehicleStandardInput.BackwardValue = 0;
 
 			// The throttle ramps by deltaTime, so 0 to full takes about one second. ForwardValue
 			// was assigned above, so it lags one frame. The last step can pass 1 or 0 by one
@@ -187,7 +189,8 @@ public class GenralBusInput : MonoBehaviour {
 		} else if (_GearMode.value < 0.5) {
 
 			// A slider value below 0.5 is reverse. The race paddle sets BackwardValue, and the
-			// forward ramp keeps its last value. Exactly 0.5 does neither.
+			// forward ramp is cleared. Exactly 0.5 does neither.
+			ForwardAxisValue = 0;
 			if (Forwad) {
 				_VehicleStandardInput.BackwardValue = 1;
 
