@@ -267,7 +267,7 @@ public static class Program
 		van.transform.position = new Vector3 (100, 0, 0);
 		SmartRaycast rays = van.AddComponent<SmartRaycast> ();
 		rays.raycastLayers = 1 << BusLayer;
-		rays.TrafficVan = new SmartRaycast.ExampleClass5 { moveRef = van.AddComponent<SWS.splineMove> () };
+		rays.TrafficVan = new SmartRaycast.SplineMoveReference { moveRef = van.AddComponent<SWS.splineMove> () };
 		rays.Wheels = Enumerable.Range (1, 4).Select (i => Obj ("VanWheel" + i, van)).ToArray ();
 		rays.Speed = 10;
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SmartRaycast : MonoBehaviour
 {
-    private bool raycasting;
+    private bool frontRayHit;
     public LayerMask raycastLayers;
 
     public int wideRayDistance = 20;
@@ -16,7 +16,7 @@ public class SmartRaycast : MonoBehaviour
 
     public bool sideTurn1;
     public bool sideTurn;
-    public ExampleClass5 TrafficVan;
+    public SplineMoveReference TrafficVan;
     public float Speed;
 
     public GameObject[] Wheels;
@@ -26,13 +26,13 @@ public class SmartRaycast : MonoBehaviour
     }
 
     [System.Serializable]
-    public class ExampleClass5
+    public class SplineMoveReference
     {
         public SWS.splineMove moveRef;
     }
 
     /// <summary>
-    /// Rays run in FixedUpdate so the raycasting flag follows physics positions; Update then reads
+    /// Rays run in FixedUpdate so the frontRayHit flag follows physics positions; Update then reads
     /// the latest flag each frame.
     /// </summary>
     void FixedUpdate()
@@ -42,7 +42,7 @@ public class SmartRaycast : MonoBehaviour
 
     void Update()
     {
-        if (Time.timeScale != 0 && raycasting == false)
+        if (Time.timeScale != 0 && frontRayHit == false)
         {
             // Wheel spin is per frame, not scaled by deltaTime, so Speed is degrees per rendered
             // frame and spin rate follows frame rate.
@@ -51,7 +51,7 @@ public class SmartRaycast : MonoBehaviour
                 Wheel.transform.Rotate(Vector3.right * Speed);
             }
         }
-        else if ((raycasting || Time.timeScale == 0))
+        else if ((frontRayHit || Time.timeScale == 0))
         {
             foreach (var Wheel in Wheels)
             {
@@ -61,12 +61,12 @@ public class SmartRaycast : MonoBehaviour
             }
         }
 
-        if ((raycasting))
+        if ((frontRayHit))
         {
             // Pause and Resume are called every frame, not only when the flag changes.
             TrafficVan.moveRef.Pause(0);
         }
-        else if (!(raycasting))
+        else if (!(frontRayHit))
         {
             TrafficVan.moveRef.Resume();
         }
@@ -80,9 +80,9 @@ public class SmartRaycast : MonoBehaviour
 
     void FixedRaycasts()
     {
-        bool leftTightRayHit = false;
-        bool rightWideRayHit = false;
         bool rightTightRayHit = false;
+        bool leftWideRayHit = false;
+        bool leftTightRayHit = false;
 
         bool doNotLeftRayHit = false;
         bool doNotRightRayHit = false;
@@ -113,44 +113,42 @@ public class SmartRaycast : MonoBehaviour
             // Closer hits give larger values: at wideRayDistance 20, a hit at 5 gives Lerp(0.5, 0,
             // 0.25) = 0.375, and a hit at 20 gives 0.
             wheelAngle7 = Mathf.Lerp(0.5f, 0, (hit.distance / wideRayDistance));
-            rightWideRayHit = true;
+            leftWideRayHit = true;
         }
         else
         {
             wheelAngle7 = 0f;
-            rightWideRayHit = false;
+            leftWideRayHit = false;
         }
         //TightRay Right Check
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd * tightRayDistance, Color.red);
-            // The +7 degree ray sets leftTightRayHit even though its comment calls it the right
-            // ray; the names are crossed with the -7 ray below.
             wheelAngle3 = Mathf.Lerp(-1f, 0, (hit.distance / tightRayDistance));
-            leftTightRayHit = true;
+            rightTightRayHit = true;
         }
         else
         {
             wheelAngle3 = 0f;
-            leftTightRayHit = false;
+            rightTightRayHit = false;
         }
         //TightRay Left Check
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd * tightRayDistance, Color.red);
             wheelAngle2 = Mathf.Lerp(1f, 0, (hit.distance / tightRayDistance));
-            rightTightRayHit = true;
+            leftTightRayHit = true;
         }
         else
         {
             wheelAngle2 = 0f;
-            rightTightRayHit = false;
+            leftTightRayHit = false;
         }
         //SideRay Check
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(90, this.transform.up) * fwd, out hit, sideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(90, this.transform.up) * fwd * sideRayDistance, Color.red);
-            // Side hits set only sideTurn and sideTurn1 and never raycasting, so a van keeps
+            // Side hits set only sideTurn and sideTurn1 and never frontRayHit, so a van keeps
             // moving with something beside it.
             wheelAngle5 = Mathf.Lerp(-0.5f, 0, (hit.distance / sideRayDistance));
             sideTurn = true;
@@ -184,13 +182,13 @@ public class SmartRaycast : MonoBehaviour
 
         // doNotLeftRayHit and doNotRightRayHit are always false here, so the wide, two tight and
         // long rays stop the van.
-        if (rightTightRayHit || rightWideRayHit || leftTightRayHit || longRayHit || doNotLeftRayHit || doNotRightRayHit)
+        if (leftTightRayHit || leftWideRayHit || rightTightRayHit || longRayHit || doNotLeftRayHit || doNotRightRayHit)
         {
-            raycasting = true;
+            frontRayHit = true;
         }
         else
         {
-            raycasting = false;
+            frontRayHit = false;
         }
     }
 }
