@@ -51,7 +51,7 @@ public class SmartRaycast : MonoBehaviour
                 Wheel.transform.Rotate(Vector3.right * Speed);
             }
         }
-        else if ((frontRayHit || Time.timeScale == 0))
+        else if (frontRayHit || Time.timeScale == 0)
         {
             foreach (var Wheel in Wheels)
             {
@@ -61,18 +61,18 @@ public class SmartRaycast : MonoBehaviour
             }
         }
 
-        if ((frontRayHit))
+        if (frontRayHit)
         {
             // Pause and Resume are called every frame, not only when the flag changes.
             TrafficVan.moveRef.Pause(0);
         }
-        else if (!(frontRayHit))
+        else if (!frontRayHit)
         {
             TrafficVan.moveRef.Resume();
         }
         // sideTurn1 is set by the -90 degree (left) side ray, so an object on that side nudges the
         // van one unit per second along its local right, away from it.
-        if (((sideTurn1)))
+        if (sideTurn1)
         {
             transform.Translate(Vector3.right * Time.deltaTime);
         }
@@ -83,22 +83,11 @@ public class SmartRaycast : MonoBehaviour
         bool rightTightRayHit = false;
         bool leftWideRayHit = false;
         bool leftTightRayHit = false;
-
-        bool doNotLeftRayHit = false;
-        bool doNotRightRayHit = false;
         bool longRayHit = false;
         // Forward in world space; each probe is this vector turned about the van's up axis by a
         // fixed angle.
         Vector3 fwd = transform.TransformDirection(new Vector3(0, 0, 1));
         RaycastHit hit;
-
-        float wheelAngle = 0f;
-
-        float wheelAngle2 = 0f;
-        float wheelAngle3 = 0f;
-        float wheelAngle5 = 0f;
-        float wheelAngle6 = 0f;
-        float wheelAngle7 = 0f;
 
         Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd * tightRayDistance, Color.white);
         Debug.DrawRay(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd * tightRayDistance, Color.white);
@@ -110,38 +99,30 @@ public class SmartRaycast : MonoBehaviour
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-25, this.transform.up) * fwd, out hit, wideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-25, this.transform.up) * fwd * wideRayDistance, Color.red);
-            // Closer hits give larger values: at wideRayDistance 20, a hit at 5 gives Lerp(0.5, 0,
-            // 0.25) = 0.375, and a hit at 20 gives 0.
-            wheelAngle7 = Mathf.Lerp(0.5f, 0, (hit.distance / wideRayDistance));
             leftWideRayHit = true;
         }
         else
         {
-            wheelAngle7 = 0f;
             leftWideRayHit = false;
         }
         //TightRay Right Check
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd * tightRayDistance, Color.red);
-            wheelAngle3 = Mathf.Lerp(-1f, 0, (hit.distance / tightRayDistance));
             rightTightRayHit = true;
         }
         else
         {
-            wheelAngle3 = 0f;
             rightTightRayHit = false;
         }
         //TightRay Left Check
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd, out hit, tightRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-7, this.transform.up) * fwd * tightRayDistance, Color.red);
-            wheelAngle2 = Mathf.Lerp(1f, 0, (hit.distance / tightRayDistance));
             leftTightRayHit = true;
         }
         else
         {
-            wheelAngle2 = 0f;
             leftTightRayHit = false;
         }
         //SideRay Check
@@ -150,25 +131,21 @@ public class SmartRaycast : MonoBehaviour
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(90, this.transform.up) * fwd * sideRayDistance, Color.red);
             // Side hits set only sideTurn and sideTurn1 and never frontRayHit, so a van keeps
             // moving with something beside it.
-            wheelAngle5 = Mathf.Lerp(-0.5f, 0, (hit.distance / sideRayDistance));
             sideTurn = true;
 
         }
         else
         {
-            wheelAngle5 = 0f;
             sideTurn = false;
         }
         //SideRay Check 2
         if (Physics.Raycast(transform.position, Quaternion.AngleAxis(-90, this.transform.up) * fwd, out hit, sideRayDistance, raycastLayers))
         {
             Debug.DrawRay(transform.position, Quaternion.AngleAxis(-90, this.transform.up) * fwd * sideRayDistance, Color.red);
-            wheelAngle6 = Mathf.Lerp(0.5f, 0, (hit.distance / sideRayDistance));
             sideTurn1 = true;
         }
         else
         {
-            wheelAngle6 = 0f;
             sideTurn1 = false;
         }
 
@@ -180,9 +157,8 @@ public class SmartRaycast : MonoBehaviour
         }
 
 
-        // doNotLeftRayHit and doNotRightRayHit are always false here, so the wide, two tight and
-        // long rays stop the van.
-        if (leftTightRayHit || leftWideRayHit || rightTightRayHit || longRayHit || doNotLeftRayHit || doNotRightRayHit)
+        // The wide, two tight and long rays stop the van.
+        if (leftTightRayHit || leftWideRayHit || rightTightRayHit || longRayHit)
         {
             frontRayHit = true;
         }
