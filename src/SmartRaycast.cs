@@ -86,7 +86,7 @@ public class SmartRaycast : MonoBehaviour
         bool longRayHit = false;
         // Forward in world space; each probe is this vector turned about the van's up axis by a
         // fixed angle.
-        Vector3 fwd = transform.TransformDirection(new Vector3(0, 0, 1));
+        Vector3 fwd = transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
 
         Debug.DrawRay(transform.position, Quaternion.AngleAxis(7, this.transform.up) * fwd * tightRayDistance, Color.white);

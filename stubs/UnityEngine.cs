@@ -183,7 +183,7 @@ namespace UnityEngine
 		}
 
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
+		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 
 		public static Vector3 operator * (Vector3 a, float d)
 		{
