@@ -73,11 +73,10 @@ public class Timer : MonoBehaviour
 			// is set, so the label keeps its last text.
 			yield return new WaitForSeconds(0.2f);
 
-                string S = string.Format("{0:0}:{1:00}", minutes, seconds);
                 if (LevelIndexvalue <= 10)
                 {
                     Debug.Log("This code is Running inn Timer in Less than 10");
-                    _TimerLabel.text = S;
+                    _TimerLabel.text = string.Format("{0:0}:{1:00}", minutes, seconds);
                 }
                 else
                 {
